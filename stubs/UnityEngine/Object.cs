@@ -16,7 +16,6 @@ namespace UnityEngine
         {
             GameObject source = original as GameObject;
             GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag, activeSelf = source.activeSelf };
-            copy.transform.localPosition = source.transform.localPosition;
             copy.transform.rotation = source.transform.rotation;
             foreach (Component component in source.components)
             {
