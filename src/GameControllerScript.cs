@@ -40,8 +40,9 @@ public class GameControllerScript : MonoBehaviour
         }
         if (seconds <= 0)
         {
-            // Runs on every frame once time is up.
+            // Runs once: switching the script off stops the timer and the triggers.
             ActiveCortina();
+            enabled = false;
         }
     }
 

@@ -111,7 +111,7 @@ public class GenerateCPU : MonoBehaviour
 
                             if (itemlist[rnd] - 1 <= 0)
                             {
-                                itemlist.Remove(rnd);
+                                itemlist[rnd] = 0;
                             }
                             else
                             {

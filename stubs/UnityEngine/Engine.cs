@@ -55,7 +55,7 @@ namespace UnityEngine
                 behaviour.Send("Start");
             }
             SendMouse();
-            foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started))
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started && b.enabled))
             {
                 behaviour.Send("Update");
             }
