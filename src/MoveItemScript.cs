@@ -11,8 +11,6 @@ public class MoveItemScript : MonoBehaviour
     {
         // Detached from the shelf holder, so localPosition in Update equals world position.
         this.transform.parent = null;
-        Vector3 touchPos = Input.mousePosition;
-        touchPos = Camera.main.ScreenToWorldPoint(touchPos);
         isBeingHeld = true;
     }
     void OnMouseUp()
