@@ -52,9 +52,9 @@ public class GameControllerScript : MonoBehaviour
         total_points_text.text = total_points.ToString();
         this.points.text = total_points + " Pontos";
     }
-    public void AddPcsCount(int points )
+    public void AddPcsCount(int pcs_update )
     {
-        total_pcs_used += points;
+        total_pcs_used += pcs_update;
         total_pcs_used_text.text = total_pcs_used.ToString();
 
     }
